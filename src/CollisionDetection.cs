@@ -26,7 +26,7 @@ public class CollisionDetection : MonoBehaviour {
     /// </summary>
     void OnCollisionEnter(Collision col)
     {
-        if (col.gameObject.tag == "Obstacle")
+        if (col.gameObject.tag == "Obstacle" && gameObject.GetComponent<RCC_CarControllerV3>().engineRunning)
         {
             StartCoroutine(Exl());
             gameObject.GetComponent<RCC_CarControllerV3>().KillOrStartEngine();

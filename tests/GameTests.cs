@@ -208,7 +208,8 @@ public class GameTests {
 	[Fact]
 	public void HittingTheObstacleKillsTheEngineAndFails () {
 		Mission (1);
-		Assert.Contains ("[car] Car1 engine off", Run ("collide Car1 Obstacle", "wait 2.8"));
+		Assert.Contains ("[car] Car1 engine off", Run ("collide Car1 Obstacle", "wait 1"));
+		Assert.DoesNotContain ("[car] Car1 engine on", Run ("collide Car1 Obstacle", "wait 1.7"));
 		Assert.Contains ("[scene 5]", Run ("wait 0.3"));
 	}
 
