@@ -16,7 +16,7 @@ public class MainMenu : MonoBehaviour {
 	/// <summary>
 	/// Page index: page p shows Levels[5p] to Levels[5p+4], so page 1 shows Levels[5] to Levels[9].
 	/// </summary>
-	int abc; // show which panel (0-2)
+	int levelPage; // show which panel (0-2)
 
 	public GameObject[] Lock; // lock image on every level(15)
 
@@ -28,20 +28,20 @@ public class MainMenu : MonoBehaviour {
 
 
 	/// <summary>
-	/// Hiding the arrow at each end is what keeps abc within 0 to 2, because the arrow presses
+	/// Hiding the arrow at each end is what keeps levelPage within 0 to 2, because the arrow presses
 	/// never clamp it.
 	/// </summary>
 	void Update () {
 
-		if (abc == 0) {
+		if (levelPage == 0) {
 			RightArrow.SetActive (true);
 			LeftArrow.SetActive (false);
 		}
-		if (abc == 1) {
+		if (levelPage == 1) {
 			RightArrow.SetActive (true);
 			LeftArrow.SetActive (true);
 		}
-		if (abc == 2) {
+		if (levelPage == 2) {
 			RightArrow.SetActive (false);
 			LeftArrow.SetActive (true);
 		}
@@ -86,9 +86,9 @@ public class MainMenu : MonoBehaviour {
 	public void leftArrowPress(){
 		GameObject.Find ("SoundManager").GetComponent <SoundManager> ().playSound ();
 
-		// Going back from page abc+1 hides that page's buttons; page 2 has no later page to hide.
-		abc -= 1;
-		if (abc == 0) {
+		// Going back from page levelPage+1 hides that page's buttons; page 2 has no later page to hide.
+		levelPage -= 1;
+		if (levelPage == 0) {
 			Levels [0].SetActive (true);
 			Levels [1].SetActive (true);
 			Levels [2].SetActive (true);
@@ -100,7 +100,7 @@ public class MainMenu : MonoBehaviour {
 			Levels [8].SetActive (false);
 			Levels [9].SetActive (false);
 		}
-		if (abc == 1) {
+		if (levelPage == 1) {
 			Levels [5].SetActive (true);
 			Levels [6].SetActive (true);
 			Levels [7].SetActive (true);
@@ -113,7 +113,7 @@ public class MainMenu : MonoBehaviour {
 			Levels [14].SetActive (false);
 		}
 
-		if (abc == 2) {
+		if (levelPage == 2) {
 			Levels [10].SetActive (true);
 			Levels [11].SetActive (true);
 			Levels [12].SetActive (true);
@@ -125,15 +125,15 @@ public class MainMenu : MonoBehaviour {
 	public void rightArrowPress(){
 		GameObject.Find ("SoundManager").GetComponent <SoundManager> ().playSound ();
 		// Going forward hides the previous page's buttons.
-		abc += 1;
-		if (abc == 0) {
+		levelPage += 1;
+		if (levelPage == 0) {
 			Levels [0].SetActive (true);
 			Levels [1].SetActive (true);
 			Levels [2].SetActive (true);
 			Levels [3].SetActive (true);
 			Levels [4].SetActive (true);
 		}
-		if (abc == 1) {
+		if (levelPage == 1) {
 			Levels [5].SetActive (true);
 			Levels [6].SetActive (true);
 			Levels [7].SetActive (true);
@@ -146,7 +146,7 @@ public class MainMenu : MonoBehaviour {
 			Levels [4].SetActive (false);
 		}
 
-		if (abc == 2) {
+		if (levelPage == 2) {
 			Levels [10].SetActive (true);
 			Levels [11].SetActive (true);
 			Levels [12].SetActive (true);
