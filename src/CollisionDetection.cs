@@ -9,7 +9,7 @@ public class CollisionDetection : MonoBehaviour {
 	
 	}
 
-    IEnumerator Exl()
+    IEnumerator GameOver()
     {
         yield return new WaitForSeconds(3);
         SceneManager.LoadScene(5);
@@ -28,7 +28,7 @@ public class CollisionDetection : MonoBehaviour {
     {
         if (col.gameObject.tag == "Obstacle" && gameObject.GetComponent<RCC_CarControllerV3>().engineRunning)
         {
-            StartCoroutine(Exl());
+            StartCoroutine(GameOver());
             gameObject.GetComponent<RCC_CarControllerV3>().KillOrStartEngine();
             Debug.Log("Game Over");
         }
