@@ -41,13 +41,13 @@ public class UIScript : MonoBehaviour {
 	/// WaitForSeconds uses scaled time, so Paused stays true for half a second of game time after
 	/// Resume.
 	/// </summary>
-	private IEnumerator Pas(){
+	private IEnumerator EndPause(){
 		yield return new WaitForSeconds (0.5f);
 		Paused = false;
 	}
 	public void Resume(){
 		GameObject.Find ("SoundManager").GetComponent <SoundManager> ().playSound ();
-		StartCoroutine (Pas ());
+		StartCoroutine (EndPause ());
 		PauseCont.SetActive (false);
 		Time.timeScale = 1;
 	}
