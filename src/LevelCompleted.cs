@@ -37,14 +37,13 @@ public class LevelCompleted : MonoBehaviour {
 
 	public void moreAppsClicked(){
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
-        GameObject.Find("AdsInAppManager").GetComponent<AdsInappManager>().showMoreApps();;
+        GameObject.Find("AdsInAppManager").GetComponent<AdsInappManager>().showMoreApps();
 	}
 
 	public void nextMissionClicked(){
 		// levelCleared is one past the cleared mission. The cap makes Next after mission 15 replay
 		// 15.
-		if (levelCleared > 15
-			) {
+		if (levelCleared > 15) {
 			levelCleared = 15;
 		}
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
